@@ -2,7 +2,6 @@ using Celeste;
 using Celeste.Mod;
 using Evbeno.AnalogKeyboardInput.Bindings;
 using Evbeno.AnalogKeyboardInput.Nodes;
-using FMOD.Studio;
 using Monocle;
 using System;
 
