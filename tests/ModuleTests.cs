@@ -20,7 +20,7 @@ public class ModuleTests : IDisposable
     [DllImport("wooting_analog_sdk_dist", EntryPoint = "wooting_analog_set_depth")]
     private static extern void SetDepth(ushort code, float depth);
 
-    private static readonly Engine engine = new();
+    private readonly Engine engine = Engine.Instance ?? new Engine();
     private readonly AnalogKeyboardInputModule module = new();
     private readonly List<Keys> pressed = new();
 
