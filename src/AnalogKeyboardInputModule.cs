@@ -26,8 +26,8 @@ public class AnalogKeyboardInputModule : EverestModule
     }
 
     /// <summary>
-    /// Set only after both SDK calls succeed; Settings.Enabled reads it, so every node outputs zero
-    /// while it is false.
+    /// Set only after both SDK calls succeed; every node reads it and outputs zero while it is
+    /// false.
     /// </summary>
     public bool Initialized;
 

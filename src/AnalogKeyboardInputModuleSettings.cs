@@ -7,11 +7,11 @@ public class AnalogKeyboardInputModuleSettings : EverestModuleSettings
     private bool _enabled = true;
 
     /// <summary>
-    /// Reads false whenever the SDK failed to start, whatever the user chose.
+    /// The user's choice alone, so a failed SDK start is never saved as false.
     /// </summary>
     public bool Enabled
     {
-        get => _enabled && AnalogKeyboardInputModule.Instance.Initialized;
+        get => _enabled;
         set => _enabled = value;
     }
 }

@@ -92,10 +92,17 @@ public class ModuleTests : IDisposable
     }
 
     [Fact]
-    public void ValueIsZeroWhenDisabled()
+    public void ValueIsZeroWhenDisabledOrTheSDKIsNotStarted()
     {
         AnalogKeyboardInputModule.Settings.Enabled = false;
 
+        Assert.Equal(Vector2.Zero, Press((Keys.Right, 1)));
+
+        // As Load leaves it when the keycode mode can't be set; the user's choice still reads true.
+        AnalogKeyboardInputModule.Settings.Enabled = true;
+        module.Initialized = false;
+
+        Assert.True(AnalogKeyboardInputModule.Settings.Enabled);
         Assert.Equal(Vector2.Zero, Press((Keys.Right, 1)));
     }
 

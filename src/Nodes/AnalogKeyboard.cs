@@ -28,9 +28,10 @@ public class AnalogKeyboard(List<Keys> up, List<Keys> down, List<Keys> left, Lis
     {
         get
         {
-            // Returns zero when disabled, when the game window lacks input focus, or when aim is
-            // restricted and 360 dashing is off. A null SaveData does not block input.
-            if (!AnalogKeyboardInputModule.Settings.Enabled
+            // Returns zero when disabled or the SDK is not started, when the game window lacks input
+            // focus, or when aim is restricted and 360 dashing is off. A null SaveData does not block
+            // input.
+            if (!AnalogKeyboardInputModule.Settings.Enabled || !AnalogKeyboardInputModule.Instance.Initialized
                 || !((SDL.SDL_WindowFlags)SDL.SDL_GetWindowFlags(Engine.Instance.Window.Handle)).HasFlag(SDL.SDL_WindowFlags.SDL_WINDOW_INPUT_FOCUS)
                 || (disableOutside360Dash && SaveData.Instance?.Assists.ThreeSixtyDashing == false))
             {
