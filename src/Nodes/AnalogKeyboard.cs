@@ -41,21 +41,21 @@ public class AnalogKeyboard(List<Keys> up, List<Keys> down, List<Keys> left, Lis
             // Each side's keys are summed and then clamped to 0..1, so two half-pressed Down keys
             // (0.5 + 0.5) give 1, and pressing Down 1 with Up 0.4 gives y = 0.6.
             float y =
-                Math.Clamp(Down.Sum(x => WootingAnalogSDK.wooting_analog_read_analog((ushort)x)),
+                Math.Clamp(Down.Sum(key => WootingAnalogSDK.wooting_analog_read_analog((ushort)key)),
                     0f, 1f)
-                - Math.Clamp(Up.Sum(x => WootingAnalogSDK.wooting_analog_read_analog((ushort)x)),
+                - Math.Clamp(Up.Sum(key => WootingAnalogSDK.wooting_analog_read_analog((ushort)key)),
                     0f, 1f);
 
-            float x1 =
-                Math.Clamp(Right.Sum(x => WootingAnalogSDK.wooting_analog_read_analog((ushort)x)),
+            float x =
+                Math.Clamp(Right.Sum(key => WootingAnalogSDK.wooting_analog_read_analog((ushort)key)),
                     0f, 1f)
-                - Math.Clamp(Left.Sum(x => WootingAnalogSDK.wooting_analog_read_analog((ushort)x)),
+                - Math.Clamp(Left.Sum(key => WootingAnalogSDK.wooting_analog_read_analog((ushort)key)),
                     0f, 1f);
 
-            Vector2 vector2 = new(x1, y);
+            Vector2 vector = new(x, y);
             // Keeps the result inside the unit circle: (1, 1) becomes about (0.707, 0.707), while
             // (0.6, 0.6) stays as it is.
-            return vector2.LengthSquared() <= 1 ? vector2 : Vector2.Normalize(vector2);
+            return vector.LengthSquared() <= 1 ? vector : Vector2.Normalize(vector);
         }
     }
 }
